@@ -1,0 +1,48 @@
+using System;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class Carshop : MonoBehaviour
+{
+	public Button car2;
+
+	public int car;
+
+	private void Start()
+	{
+	}
+	// Update is called once per frame
+	private void Update()
+	{
+		// A stored car of 0 means none chosen yet, so it is promoted to car 1 and written back
+		// every frame.
+		this.car = PlayerPrefs.GetInt("car");
+		if (this.car == 0)
+		{
+			this.car++;
+		}
+		// Car 2 already owned, so its purchase button is removed.
+		if (this.car == 2)
+		{
+			UnityEngine.Object.Destroy(this.car2.gameObject);
+		}
+		PlayerPrefs.SetInt("car", this.car);
+	}
+	public void purchasec2()
+	{
+		int num = PlayerPrefs.GetInt("coins");
+		// Costs 1000 coins; with fewer nothing is deducted or granted.
+		if (num >= 1000)
+		{
+			num -= 1000;
+			PlayerPrefs.SetInt("coins", num);
+			PlayerPrefs.SetInt("car", 2);
+			UnityEngine.Object.Destroy(this.car2.gameObject);
+		}
+	}
+	public void back()
+	{
+		SceneManager.LoadScene("Menu");
+	}
+}

@@ -1,0 +1,78 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.Advertisements;
+using UnityEngine.UI;
+
+public class menu : MonoBehaviour
+{
+	public Text text;
+
+	public Text ctext;
+
+	public Text Coins;
+
+	public AudioSource src;
+
+	public int coin;
+
+	private void Update()
+	{
+		// Read every frame so the total shown updates once a rewarded ad pays out.
+		this.Coins.text = "x" + PlayerPrefs.GetInt("coins");
+		this.coin = PlayerPrefs.GetInt("coins");
+		int i = PlayerPrefs.GetInt("car");
+		// Same rule as the car shop: a stored 0 becomes car 1.
+		if (i == 0)
+			i++;
+		PlayerPrefs.SetInt("car", i);
+		this.text.text = "Highscore : " + PlayerPrefs.GetInt("highscore");
+		this.ctext.text = "Score : " + GameManagerScript.ptoother;
+	}
+	public void PlayGame()
+	{
+		this.src.Play();
+		SceneManager.LoadScene("Main");
+	}
+	public void Settings()
+	{
+		SceneManager.LoadScene("Settings");
+	}
+	public void CarShop()
+	{
+		SceneManager.LoadScene("Carshop");
+	}
+	public void backfset()
+	{
+		SceneManager.LoadScene("Menu");
+	}
+
+	public void Reward()
+	{
+		// Nothing is shown until the rewarded placement is ready.
+		if (Advertisement.IsReady("rewardedVideo"))
+		{
+			var options = new ShowOptions { resultCallback = HandleShowResult };
+			Advertisement.Show("rewardedVideo", options);
+		}
+	}
+
+	private void HandleShowResult(ShowResult result)
+	{
+		switch (result)
+		{
+		case ShowResult.Finished:
+			Debug.Log("The ad was successfully shown.");
+
+			// Only a fully watched ad adds 50 coins; a skipped or failed ad adds nothing.
+			int mc = PlayerPrefs.GetInt("coins");
+			PlayerPrefs.SetInt("coins", mc + 50);
+			break;
+		case ShowResult.Skipped:
+			Debug.Log("The ad was skipped before reaching the end.");
+			break;
+		case ShowResult.Failed:
+			Debug.LogError("The ad failed to be shown.");
+			break;
+		}
+	}
+}
