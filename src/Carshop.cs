@@ -22,8 +22,8 @@ public class Carshop : MonoBehaviour
 		{
 			this.car++;
 		}
-		// Car 2 already owned, so its purchase button is removed.
-		if (this.car == 2)
+		// Car 2 already owned, so its purchase button is removed while it is still there.
+		if (this.car == 2 && this.car2 != null)
 		{
 			UnityEngine.Object.Destroy(this.car2.gameObject);
 		}

@@ -12,6 +12,23 @@ namespace UnityEngine
 	{
 		public virtual string name { get; set; }
 
+		internal bool destroyed;
+
+		// A destroyed object equals null, as in the engine.
+		public static bool operator ==(Object a, Object b)
+		{
+			return a is null || a.destroyed ? b is null || b.destroyed : ReferenceEquals(a, b);
+		}
+
+		public static bool operator !=(Object a, Object b)
+		{
+			return !(a == b);
+		}
+
+		public override bool Equals(object other) => base.Equals(other);
+
+		public override int GetHashCode() => base.GetHashCode();
+
 		// Copies the original's object, its components and children, into the scene at once.
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
@@ -93,7 +110,14 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
-		public GameObject gameObject;
+		private GameObject owner;
+
+		// Reading a destroyed component's object throws, as in the engine.
+		public GameObject gameObject
+		{
+			get => this.destroyed ? throw new InvalidOperationException(this.GetType().Name + " has been destroyed") : this.owner;
+			set => this.owner = value;
+		}
 
 		public Transform transform => this.gameObject.transform;
 
@@ -481,6 +505,8 @@ namespace UnityEngine
 			{
 				Remove(child.gameObject);
 			}
+			gameObject.components.ForEach(c => c.destroyed = true);
+			gameObject.destroyed = true;
 		}
 	}
 }

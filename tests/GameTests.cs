@@ -126,6 +126,7 @@ public class GameTests
 		Assert.Equal(0, PlayerPrefs.GetInt("coins"));
 		Assert.Equal(2, PlayerPrefs.GetInt("car"));
 		Assert.Null(GameObject.Find("Car2Button"));
+		Engine.Frame();
 		shop.back();
 		Engine.Frame();
 		Assert.NotNull(FindObjectOfType<menu>());
