@@ -30,12 +30,12 @@ public class Carshop : MonoBehaviour
 	}
 	public void purchasec2()
 	{
-		int num = PlayerPrefs.GetInt("coins");
+		int coins = PlayerPrefs.GetInt("coins");
 		// Costs 1000 coins; with fewer nothing is deducted or granted.
-		if (num >= 1000)
+		if (coins >= 1000)
 		{
-			num -= 1000;
-			PlayerPrefs.SetInt("coins", num);
+			coins -= 1000;
+			PlayerPrefs.SetInt("coins", coins);
 			PlayerPrefs.SetInt("car", 2);
 			UnityEngine.Object.Destroy(this.car2.gameObject);
 		}

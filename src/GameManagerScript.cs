@@ -105,8 +105,7 @@ public class GameManagerScript : MonoBehaviour
 	}
 	public void GmAddScore()
 	{
-		// Post-increment; num keeps the old score and is not used.
-		int num = myScore++;
+		this.myScore++;
 		this.myScoreGUI.text = this.myScore.ToString();
 		base.StartCoroutine(this.flash());
 		if (this.myScore > PlayerPrefs.GetInt("highscore"))
@@ -117,8 +116,7 @@ public class GameManagerScript : MonoBehaviour
 	}
 	public void GmAddCoin()
 	{
-		int num = this.mycoins;
-		this.mycoins = num + 5;
+		this.mycoins += 5;
 		this.mycoinGUI.text = "x" + this.mycoins.ToString();
 		base.StartCoroutine(this.cflash());
 		PlayerPrefs.SetInt("coins", this.mycoins);
@@ -167,32 +165,26 @@ public class GameManagerScript : MonoBehaviour
 	private void ObstacleSpawner()
 	{
 		// Upper bound is exclusive, so this gives 0 or 1 and picks a bottom or top wall.
-		int num = UnityEngine.Random.Range(0, 2);
-		float num2 = 0.25f;
-		float num3 = 1.5f;
-		float num4 = -0.25f;
-		float num5 = -1.5f;
-		int num6 = num;
-		if (num6 != 0)
+		int side = UnityEngine.Random.Range(0, 2);
+		if (side != 0)
 		{
-			if (num6 == 1)
+			if (side == 1)
 			{
 				// Random x for the top wall lies between 0.25 and 1.5; walls spawn at y 7.
-				UnityEngine.Object.Instantiate(this.topObstacle, new Vector2(UnityEngine.Random.Range(num2, num3), 7f), Quaternion.identity);
+				UnityEngine.Object.Instantiate(this.topObstacle, new Vector2(UnityEngine.Random.Range(0.25f, 1.5f), 7f), Quaternion.identity);
 			}
 		}
 		else
 		{
 			// Random x for the bottom wall lies between -1.5 and -0.25.
-			UnityEngine.Object.Instantiate(this.bottomObstacle, new Vector2(UnityEngine.Random.Range(num4, num5), 7f), Quaternion.identity);
+			UnityEngine.Object.Instantiate(this.bottomObstacle, new Vector2(UnityEngine.Random.Range(-0.25f, -1.5f), 7f), Quaternion.identity);
 		}
 	}
 	private void CoinSpawner()
 	{
 		// Gives 0 to 4, but only 0 to 3 match a case, so about one interval in five spawns no
 		// coin.
-		int num = UnityEngine.Random.Range(0, 5);
-		switch (num)
+		switch (UnityEngine.Random.Range(0, 5))
 		{
 		case 0:
 			UnityEngine.Object.Instantiate(this.coin, this.pos1.position, Quaternion.identity);

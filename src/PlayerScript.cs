@@ -38,8 +38,8 @@ public class PlayerScript : MonoBehaviour
 		{
 			Touch touch = Input.GetTouch(0);
 			// The z of 10 is the depth from the camera used to map the touch into world space.
-			Vector3 vector = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10f));
-			this.myposition = new Vector3(vector.x, this.ypos, vector.z);
+			Vector3 point = Camera.main.ScreenToWorldPoint(new Vector3(touch.position.x, touch.position.y, 10f));
+			this.myposition = new Vector3(point.x, this.ypos, point.z);
 			// Lerp moves a fraction speed*deltaTime of the gap each frame; at speed 2 and 60 fps
 			// that is about 3%.
 			base.transform.position = Vector3.Lerp(base.transform.position, this.myposition, this.speed * Time.deltaTime);

@@ -20,11 +20,11 @@ public class menu : MonoBehaviour
 		// Read every frame so the total shown updates once a rewarded ad pays out.
 		this.Coins.text = "x" + PlayerPrefs.GetInt("coins");
 		this.coin = PlayerPrefs.GetInt("coins");
-		int i = PlayerPrefs.GetInt("car");
+		int car = PlayerPrefs.GetInt("car");
 		// Same rule as the car shop: a stored 0 becomes car 1.
-		if (i == 0)
-			i++;
-		PlayerPrefs.SetInt("car", i);
+		if (car == 0)
+			car++;
+		PlayerPrefs.SetInt("car", car);
 		this.text.text = "Highscore : " + PlayerPrefs.GetInt("highscore");
 		this.ctext.text = "Score : " + GameManagerScript.ptoother;
 	}
@@ -64,8 +64,8 @@ public class menu : MonoBehaviour
 			Debug.Log("The ad was successfully shown.");
 
 			// Only a fully watched ad adds 50 coins; a skipped or failed ad adds nothing.
-			int mc = PlayerPrefs.GetInt("coins");
-			PlayerPrefs.SetInt("coins", mc + 50);
+			int coins = PlayerPrefs.GetInt("coins");
+			PlayerPrefs.SetInt("coins", coins + 50);
 			break;
 		case ShowResult.Skipped:
 			Debug.Log("The ad was skipped before reaching the end.");
