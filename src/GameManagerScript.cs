@@ -30,7 +30,7 @@ public class GameManagerScript : MonoBehaviour
 
 	public float speed;
 
-	public static int ptoother;
+	public static int lastScore;
 
 	public GameObject coin;
 
@@ -93,7 +93,7 @@ public class GameManagerScript : MonoBehaviour
 	private void Update()
 	{
 		// Copied to a static so the menu can show the last score after this scene unloads.
-		GameManagerScript.ptoother = this.myScore;
+		GameManagerScript.lastScore = this.myScore;
 
 		// A full-screen ad plays once three runs have ended, then the counter resets.
 		if (deathCount <= 0)

@@ -26,7 +26,7 @@ public class menu : MonoBehaviour
 			car++;
 		PlayerPrefs.SetInt("car", car);
 		this.text.text = "Highscore : " + PlayerPrefs.GetInt("highscore");
-		this.ctext.text = "Score : " + GameManagerScript.ptoother;
+		this.ctext.text = "Score : " + GameManagerScript.lastScore;
 	}
 	public void PlayGame()
 	{

@@ -12,7 +12,7 @@ public class GameTests
 	{
 		PlayerPrefs.DeleteAll();
 		Time.time = 0f;
-		GameManagerScript.ptoother = 0;
+		GameManagerScript.lastScore = 0;
 		GameManagerScript.deathCount = 3;
 		// Seeded, so that the first coin interval draws a spot.
 		UnityEngine.Random.InitState(1);
@@ -57,7 +57,7 @@ public class GameTests
 	{
 		PlayerPrefs.SetInt("highscore", 7);
 		PlayerPrefs.SetInt("coins", 30);
-		GameManagerScript.ptoother = 4;
+		GameManagerScript.lastScore = 4;
 		Engine.Load("Menu");
 		Engine.Frame();
 		Assert.Equal(new[] { "Highscore : 7", "Score : 4", "x30" }, Texts());
